@@ -1,0 +1,4 @@
+public interface ITextComponent
+{
+	string text { get; set; }
+}

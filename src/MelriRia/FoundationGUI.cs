@@ -1,0 +1,10 @@
+namespace MelriRia
+{
+	public class FoundationGUI : SolitaireCardPileGUI
+	{
+		public override eCardPileType GetPileType()
+		{
+			return eCardPileType.FOUNDATION;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Screen : MonoBehaviour
+{
+	public void Close()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,6 @@
+namespace Telbevex.SpriteDeformerTools
+{
+    public class Edge
+    {
+    }
+}

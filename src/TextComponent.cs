@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TextComponent : MonoBehaviour, ITextComponent
+{
+	public string text { get; set; }
+}
