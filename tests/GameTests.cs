@@ -132,6 +132,15 @@ public class GameTests
 	}
 
 	[Fact]
+	public void PopupClosedBeforeItsCountEndsLeavesNoApplause()
+	{
+		Win();
+		Run("ok");
+		Run("wait", "3");
+		Assert.DoesNotContain("looping", Print());
+	}
+
+	[Fact]
 	public void StageSettingsListTheStageResources()
 	{
 		var settings = new GameObject("").AddComponent<SolitaireStageSettings>();

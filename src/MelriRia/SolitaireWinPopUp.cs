@@ -20,6 +20,7 @@ namespace MelriRia
         Action m_onButtonPressed;
         Screen m_Screen;
         AudioSource m_AudioSource;
+        GoTween m_CountTween;
 
         public int displayedScoreProp
         {
@@ -69,12 +70,14 @@ namespace MelriRia
             });
 			
 			Go.addTween(tween);
+			m_CountTween = tween;
         }
 
         void closeWindow()
         {
-            // Closing before the count ends leaves no looped sound to stop. The completion handler
-            // can still start one afterwards.
+            // The count is stopped, so that its completion handler cannot start the applause after
+            // the window has closed.
+            m_CountTween.destroy();
             if (m_AudioSource != null)
             {
                 SoundManager.sharedManager().StopEffect(m_AudioSource);
