@@ -116,6 +116,7 @@ namespace MelriRia
 			{
 				while (m_Stock.GetTopCard() != null)
 					m_Displayer.UndoStockMove();
+				// A turn-back is kept without a card.
 				AddMove(new SolitaireMove(null, m_Stock, m_Stock));
 			}
 		}
@@ -133,7 +134,6 @@ namespace MelriRia
 			m_Displayer.SetScoreText(m_Moves.Count.ToString());
 		}
 
-		// A turn-back is kept without a card.
 		void Undo()
 		{
 			if (m_Moves.Count == 0)
