@@ -97,7 +97,7 @@ namespace MelriRia
 			if (fromPile.GetPileType() == eCardPileType.TABLEAU && topCard != null && !topCard.IsCardShown)
 			{
 				m_Displayer.FlipCardAndSetActive(topCard, true);
-				move.FlipedCard = topCard;
+				move.FlippedCard = topCard;
 			}
 			AddMove(move);
 			if (Array.TrueForAll(m_Foundations, foundation => foundation.GetTopCard() != null && foundation.GetTopCard().CardValue == eCardValue.KING))
@@ -144,8 +144,8 @@ namespace MelriRia
 			var move = m_Moves.Pop();
 			if (move.ToPile.GetPileType() != eCardPileType.STOCK)
 			{
-				if (move.FlipedCard != null)
-					m_Displayer.FlipCardAndSetActive(move.FlipedCard, false);
+				if (move.FlippedCard != null)
+					m_Displayer.FlipCardAndSetActive(move.FlippedCard, false);
 				foreach (var card in move.ToPile.RemoveCards(move.SolitaireCard))
 					m_Displayer.PlaceCardOnTopPile(card, move.FromPile, true);
 				m_CardGUIs[move.SolitaireCard].transform.SetParent(move.Parent, true);

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace MelriRia
 {
 	/// <summary>
-	/// One recorded move, kept for undo. Parent and FlipedCard are filled in after construction:
+	/// One recorded move, kept for undo. Parent and FlippedCard are filled in after construction:
 	/// the card's earlier transform parent, and the card turned over by the move, if any.
 	/// </summary>
 	public class SolitaireMove
@@ -25,7 +25,7 @@ namespace MelriRia
 			get { return m_Parent; }
 			set { m_Parent = value; }
 		}
-		public SolitaireCard FlipedCard
+		public SolitaireCard FlippedCard
 		{
 			get { return m_FlippedCard; }
 			set { m_FlippedCard = value; }
