@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MelriRia;
 using Network.Utilities;
 
 namespace MelriRia
@@ -142,7 +141,7 @@ namespace MelriRia
 				isShaking = true;
 				// The completion handler releases the shared lock. If the tween never completes,
 				// shakes and hints stay blocked.
-				m_UndoButton.gameObject.transform.shake(1f, new Vector3(0, 0, 0.5f), GoShakeType.Eulers, 1, false).setOnCompleteHandler(tween => isShaking = false);;
+				m_UndoButton.gameObject.transform.shake(1f, new Vector3(0, 0, 0.5f), GoShakeType.Eulers, 1, false).setOnCompleteHandler(tween => isShaking = false);
 			}
 		}
 
@@ -161,7 +160,7 @@ namespace MelriRia
 			// The card objects are destroyed before the table slides 800 units up. The popup only
 			// appears once that 0.5 second move completes.
 			deleteAllCards();
-			m_Table.transform.positionTo(0.5f, tablePosition + new Vector3(0, 800, 0), false).setOnCompleteHandler(t => SolitaireWinPopUp.Create(moves, onComplete));;
+			m_Table.transform.positionTo(0.5f, tablePosition + new Vector3(0, 800, 0), false).setOnCompleteHandler(t => SolitaireWinPopUp.Create(moves, onComplete));
 			m_Footer.SetActive(false);
 		}
 		
@@ -241,9 +240,8 @@ namespace MelriRia
 				var tween = m_hintAnimation.Fade(1, 0);
 				tween.easeType = GoEaseType.Linear;
 
-				var dummyTweenConfig = new GoTweenConfig();
 				// A one-second tween with no properties, added alongside the fade.
-				var dummyTween = new GoTween(m_hintAnimation, 1, dummyTweenConfig);
+				var dummyTween = new GoTween(m_hintAnimation, 1, new GoTweenConfig());
 
 				Go.addTween(dummyTween);
 				Go.addTween(tween);

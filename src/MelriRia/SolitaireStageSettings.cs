@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 namespace MelriRia
@@ -23,8 +22,7 @@ namespace MelriRia
             {
                 // A new list is built on every read, so callers can change it without affecting
                 // later reads.
-                var prefabs = new List<string>{SolitaireStage.RESOURCE_SPRITE, SolitaireStage.RESOURCE_SLOTS_COMPONENTS, SolitaireStage.RESOURCE_SPRITE_ANIMATOR, SolitaireStage.RESOURCE_SOLITAIRE, SolitaireStage.RESOURCE_TUTORIAL, SolitaireStage.RESOURCE_ADS_PREFAB, SolitaireStage.RESOURCE_FOOTERS_PREFAB};
-                return prefabs;
+                return new List<string>{SolitaireStage.RESOURCE_SPRITE, SolitaireStage.RESOURCE_SLOTS_COMPONENTS, SolitaireStage.RESOURCE_SPRITE_ANIMATOR, SolitaireStage.RESOURCE_SOLITAIRE, SolitaireStage.RESOURCE_TUTORIAL, SolitaireStage.RESOURCE_ADS_PREFAB, SolitaireStage.RESOURCE_FOOTERS_PREFAB};
             }
         }
 
