@@ -249,7 +249,7 @@ namespace MelriRia
 				SoundManager.sharedManager().playEffect(m_hintSound);
 				
 				// Hiding the sprite and releasing the lock both depend on the fade finishing.
-				tween.setOnCompleteHandler(tween2 => {m_hintAnimation.gameObject.SetActive(false); isShaking = false;});	
+				tween.setOnCompleteHandler(t => {m_hintAnimation.gameObject.SetActive(false); isShaking = false;});	
 			}
 
 		}

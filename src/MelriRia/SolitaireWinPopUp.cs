@@ -62,7 +62,7 @@ namespace MelriRia
 				.addTweenProperty(new IntTweenProperty("displayedScoreProp", score, false));
 			
 			// Applause and fireworks start only after the 2 second exponential count ends.
-			GoTween tween = new GoTween(this, 2f, config, tween1 =>
+			GoTween tween = new GoTween(this, 2f, config, t =>
 			{
                 m_AudioSource = SoundManager.sharedManager().PlayEffectLooped(applause);
                 m_fireworkLeft.Play();
